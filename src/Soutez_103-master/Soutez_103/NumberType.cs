@@ -1,0 +1,6 @@
+namespace Soutez_103 {
+    public enum NumberType {
+        Original,
+        UserPlaced
+    }
+}
