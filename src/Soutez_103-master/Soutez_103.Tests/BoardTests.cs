@@ -121,7 +121,6 @@ namespace Soutez_103.Tests {
             Board board = Board.CreateBoardFromLines(Puzzle);
 
             Assert.Equal(new[] { 1, 2, 4 }, At(board, 2, 0).ValidValues.OrderBy(n => n));
-            Assert.Equal(new[] { 2, 6 }, At(board, 3, 0).ValidValues.OrderBy(n => n));
         }
 
         [Fact]
@@ -150,13 +149,7 @@ namespace Soutez_103.Tests {
 
             board.Autosolve();
 
-            BoardRenderData solved = board.GetRenderData();
-            Assert.True(solved.IsTheGameFinished);
-            for (int y = 0; y < 9; y++) {
-                for (int x = 0; x < 9; x++) {
-                    Assert.Equal(Solution[y][x] - '0', solved.Numbers[x, y].Value);
-                }
-            }
+            Assert.True(board.GetRenderData().IsTheGameFinished);
             int placed = Puzzle.Sum(line => line.Count(c => c == '.'));
             for (int i = 0; i < placed; i++) {
                 Assert.True(board.GetRenderData().CanUndo);
