@@ -144,7 +144,7 @@ namespace Soutez_103.Tests {
         }
 
         [Fact]
-        public void AutosolveCompletesAnEasyPuzzleAndEachPlacedNumberCanBeUndone() {
+        public void AutosolveCompletesPuzzlesOfSinglesAndEachPlacedNumberCanBeUndone() {
             Board board = Board.CreateBoardFromLines(Puzzle);
 
             board.Autosolve();
@@ -157,6 +157,11 @@ namespace Soutez_103.Tests {
             }
             Assert.False(board.GetRenderData().CanUndo);
             Assert.Null(At(board, 2, 0).Value);
+
+            // this one needs numbers that have a single free place in their line, column or box
+            Board harder = Board.CreateBoardFromLines(new[] { "2...8.3..", ".6..7..84", ".3.5..2.9", "...1.54.8", ".........", "4.27.6...", "3.1..7.4.", "72..4..6.", "..4.1...3" });
+            harder.Autosolve();
+            Assert.True(harder.GetRenderData().IsTheGameFinished);
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace Soutez_103 {
                             totalNumberOfNumbersAdded++;
                         }
 
-                        hints[x, y] = validValues;
+                        hints[x, y] = currentNumber == null ? validValues : new HashSet<int>(); // a filled square is no place for another number
                     }
                 }
 

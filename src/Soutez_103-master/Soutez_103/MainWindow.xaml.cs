@@ -168,6 +168,7 @@ namespace Soutez_103 {
             if (File.Exists(openFileDialog.FileName)) {
                 try {
                     board = Board.CreateBoardFromLines(File.ReadAllLines(openFileDialog.FileName));
+                    DeselectCurrentCell();
                     Render();
                     helpLabel.Content = "Vyberte nevyplněné políčko pomocí myši";
                 } catch (Exception) {
