@@ -119,19 +119,19 @@ namespace Soutez_103 {
                 // check for singles for row, column and 3x3 boxes respectivelly for all numbers
                 for (int num = 1; num < 10; num++) {
                     // rows
-                    for (int x = 0; x < 9; x++) {
+                    for (int y = 0; y < 9; y++) {
                         int numOfOccurences = 0;
-                        int occurencePosY = 0;
-                        for (int y = 0; y < 9; y++) {
-                            if (hints[y, x].Contains(num)) {
+                        int occurencePosX = 0;
+                        for (int x = 0; x < 9; x++) {
+                            if (hints[x, y].Contains(num)) {
                                 numOfOccurences++;
-                                occurencePosY = y;
+                                occurencePosX = x;
                             }
                         }
                         if (numOfOccurences == 1) { // we only have one occurence of the number in a row, that means that this number can only be placed in this one cell
-                            Number currentNumber = CurrentState[occurencePosY, x];
+                            Number currentNumber = CurrentState[occurencePosX, y];
                             if (currentNumber == null) {
-                                SetValueAt(occurencePosY, x, num);
+                                SetValueAt(occurencePosX, y, num);
                                 totalNumberOfNumbersAdded++;
                             }
                         }
@@ -188,19 +188,19 @@ namespace Soutez_103 {
             if (lines.Length != 9) {
                 throw new ArgumentOutOfRangeException();
             }
-            Board solver = new Board();
+            Board board = new Board();
             int y = 0;
             foreach (string line in lines) {
                 int x = 0;
                 foreach (char c in line) {
                     if (c != '.') {
-                        solver.CurrentState[x, y] = new Number(int.Parse(c.ToString()), NumberType.Original);
+                        board.CurrentState[x, y] = new Number(int.Parse(c.ToString()), NumberType.Original);
                     }
                     x++;
                 }
                 y++;
             }
-            return solver;
+            return board;
         }
 
         private static HashSet<int> GetValidValues(Number[,] numbers, int x, int y, bool ignoreTarget) {
@@ -240,10 +240,10 @@ namespace Soutez_103 {
             }
 
             // box
-            int xStart = x / 3;
-            int yStart = y / 3;
-            for (int ox = xStart * 3; ox < (xStart * 3) + 3; ox++) {
-                for (int oy = yStart * 3; oy < (yStart * 3) + 3; oy++) {
+            int xBox = x / 3;
+            int yBox = y / 3;
+            for (int ox = xBox * 3; ox < (xBox * 3) + 3; ox++) {
+                for (int oy = yBox * 3; oy < (yBox * 3) + 3; oy++) {
                     if (ignoreTarget && ox == x && oy == y) {
                         continue;
                     }
