@@ -106,9 +106,9 @@ namespace Soutez_103 {
         private void SudokuNumberCell_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             DeselectCurrentCell();
             helpLabel.Content = "Příjemnou hru!";
-            if (sender is SudokuNumberCell number && sender != null && number.NumberForRender != null) {
-                if (number.NumberForRender.Type == NumberType.UserPlaced) {
-                    currentCell = number;
+            if (sender is SudokuNumberCell cell && cell.NumberForRender != null) {
+                if (cell.NumberForRender.Type == NumberType.UserPlaced) {
+                    currentCell = cell;
                     currentCell.Background = new SolidColorBrush(Colors.Yellow);
                 }
             }
